@@ -6,7 +6,7 @@ namespace d
     public bool[] tbl;
     
     // The record's initializer: the column starts empty (nil).
-    public void bh()
+    public void Init()
     {
       tbl = null;
     }

@@ -14,7 +14,7 @@ namespace d
     {
       PABCSystem.PABCSystem.Println();
       PABCSystem.PABCSystem.Println("В благородство играть не буду, будете соблюдать правила - получите свою формулу, нет - пиняйте на себя");
-      PABCSystem.PABCSystem.Println(PABCSystem.PABCSystem.bk('-', 43));
+      PABCSystem.PABCSystem.Println(PABCSystem.PABCSystem.StringOfChar('-', 43));
       PABCSystem.PABCSystem.Println("Правила поведения на моей страничке:");
       PABCSystem.PABCSystem.Println("Переменными будут считаться все одиночные символы, кроме пробела и операторов. Кстати, вот они сверху вниз:");
       PABCSystem.PABCSystem.Println(string.Format("       {0}       =      открывающая скобка", alf[0]));
@@ -27,7 +27,7 @@ namespace d
       PABCSystem.PABCSystem.Println(string.Format("    {0} или {1}    =     отрицание", alf[12], alf[13]));
       PABCSystem.PABCSystem.Println(string.Format("       {0}       =      эквиваленция", alf[14]));
       PABCSystem.PABCSystem.Println(string.Format("       {0}      =       хрень какая-то, хз зачем нужна штука, равная отрицанию эквиваленции", alf[15]));
-      PABCSystem.PABCSystem.Println(PABCSystem.PABCSystem.bk('-', 43));
+      PABCSystem.PABCSystem.Println(PABCSystem.PABCSystem.StringOfChar('-', 43));
       PABCSystem.PABCSystem.Println("Если теперь вы готовы ->");
       PABCSystem.PABCSystem.Println();
     }
@@ -192,7 +192,7 @@ namespace d
       {
         if (!(PABCSystem.PABCSystem.@in(((string)(char.ToString(Str[(i - 1)]))), opers)))
         {
-          PABCSystem.PABCSystem.bl(ref p, char.ToString(Str[(i - 1)]));
+          PABCSystem.PABCSystem.Append(ref p, char.ToString(Str[(i - 1)]));
         }
         else
         {
@@ -200,7 +200,7 @@ namespace d
           {
             case '(':
               {
-                PABCSystem.PABCSystem.bl(ref c, char.ToString(Str[(i - 1)]));
+                PABCSystem.PABCSystem.Append(ref c, char.ToString(Str[(i - 1)]));
                 break;
               }
             case ')':
@@ -209,7 +209,7 @@ namespace d
                 {
                   if ((c[(c.Length - 1)] == '('))
                     break;
-                  PABCSystem.PABCSystem.bl(ref p, char.ToString(c[(c.Length - 1)]));
+                  PABCSystem.PABCSystem.Append(ref p, char.ToString(c[(c.Length - 1)]));
                   PABCSystem.PABCSystem.Delete(ref c, c.Length, 1);
                 }
                 PABCSystem.PABCSystem.Delete(ref c, c.Length, 1);
@@ -220,18 +220,18 @@ namespace d
               {
                 while ((Str[(i - 1)] == '!' || (Str[(i - 1)] == '¬')))
                 {
-                  PABCSystem.PABCSystem.bl(ref c, char.ToString(Str[(i - 1)]));
+                  PABCSystem.PABCSystem.Append(ref c, char.ToString(Str[(i - 1)]));
                   i = (i + 1);
                 }
                 if ((Str[(i - 1)] == '('))
                 {
-                  PABCSystem.PABCSystem.bl(ref c, char.ToString(Str[(i - 1)]));
+                  PABCSystem.PABCSystem.Append(ref c, char.ToString(Str[(i - 1)]));
                   break;
                 }
-                PABCSystem.PABCSystem.bl(ref p, char.ToString(Str[(i - 1)]));
+                PABCSystem.PABCSystem.Append(ref p, char.ToString(Str[(i - 1)]));
                 while ((c[(c.Length - 1)] == '!' || (c[(c.Length - 1)] == '¬')))
                 {
-                  PABCSystem.PABCSystem.bl(ref p, char.ToString(c[(c.Length - 1)]));
+                  PABCSystem.PABCSystem.Append(ref p, char.ToString(c[(c.Length - 1)]));
                   PABCSystem.PABCSystem.Delete(ref c, c.Length, 1);
                 }
                 break;
@@ -240,10 +240,10 @@ namespace d
               {
                 while (priority(c[(c.Length - 1)]) >= priority(Str[(i - 1)]))
                 {
-                  PABCSystem.PABCSystem.bl(ref p, char.ToString(c[(c.Length - 1)]));
+                  PABCSystem.PABCSystem.Append(ref p, char.ToString(c[(c.Length - 1)]));
                   PABCSystem.PABCSystem.Delete(ref c, c.Length, 1);
                 }
-                PABCSystem.PABCSystem.bl(ref c, char.ToString(Str[(i - 1)]));
+                PABCSystem.PABCSystem.Append(ref c, char.ToString(Str[(i - 1)]));
                 break;
               }
           }
@@ -314,20 +314,20 @@ namespace d
       for (int i = 0; i <= tt.Length - 1; i++)
         if (!tt[i])
         {
-          PABCSystem.PABCSystem.bl(ref s, "(");
+          PABCSystem.PABCSystem.Append(ref s, "(");
           for (int j = 0; j <= names.Length - 1; j++)
           {
             if ((i % PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, names.Length - j)) < PABCSystem.PABCSystem.Power(2d, names.Length - 1 - j)))
-              PABCSystem.PABCSystem.bl(ref s, char.ToString(names[j]));
+              PABCSystem.PABCSystem.Append(ref s, char.ToString(names[j]));
             else
             {
-              PABCSystem.PABCSystem.bl(ref s, "!");
-              PABCSystem.PABCSystem.bl(ref s, char.ToString(names[j]));
+              PABCSystem.PABCSystem.Append(ref s, "!");
+              PABCSystem.PABCSystem.Append(ref s, char.ToString(names[j]));
             }
-            PABCSystem.PABCSystem.bl(ref s, "∨");
+            PABCSystem.PABCSystem.Append(ref s, "∨");
           }
           PABCSystem.PABCSystem.Delete(ref s, s.Length, 1);
-          PABCSystem.PABCSystem.bl(ref s, ")∧");
+          PABCSystem.PABCSystem.Append(ref s, ")∧");
         }
       PABCSystem.PABCSystem.Delete(ref s, s.Length, 1);
       pcnf__ = s;
@@ -355,7 +355,7 @@ namespace d
         PABCSystem.PABCSystem.Assert(err == 0, "Ошибка компиляции - нелогичное выражение");
         logvar[] vars = new logvar[numofwars];
         for (int idx = 0; idx < numofwars; idx++)
-          vars[idx].bh();
+          vars[idx].Init();
         lvar = vars;
         for (int i = 0; i <= numofwars - 1; i++)
           lvar[i].tbl = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, numofwars))];
@@ -467,7 +467,7 @@ namespace d
       InitModule();
       InitDependencies();
       Run();
-      PABCSystem_implementation______.PABCSystem_implementation______.bt();
+      PABCSystem_implementation.PABCSystem_implementation.FinalizeModule();
     }
     
     public static void Initialize()
@@ -501,9 +501,9 @@ namespace d
       PABCSystem.PABCSystem.IsConsoleApplication = true;
       PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
       PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
-      PABCSystem_implementation______.PABCSystem_implementation______.bs();
-      PABCExtensions_implementation______.PABCExtensions_implementation______.bz();
-      __RedirectIOMode_implementation______.__RedirectIOMode_implementation______.cc();
+      PABCSystem_implementation.PABCSystem_implementation.InitModule();
+      PABCExtensions_implementation.PABCExtensions_implementation.InitModule();
+      __RedirectIOMode_implementation.__RedirectIOMode_implementation.InitModule();
     }
   }
 }

@@ -53,12 +53,12 @@ namespace PABCSystem
       s = Console.ReadLine() ?? "";
     }
     
-    public static string bk(char c, int n)
+    public static string StringOfChar(char c, int n)
     {
       return new string(c, n);
     }
     
-    public static void bl(ref string s, string t)
+    public static void Append(ref string s, string t)
     {
       s += t;
     }
@@ -130,42 +130,42 @@ namespace PABCSystem
   }
 }
 
-namespace PABCSystem_implementation______
+namespace PABCSystem_implementation
 {
-  public static class PABCSystem_implementation______
+  public static class PABCSystem_implementation
   {
     // The runtime's start: the program reads and writes ∨ ∧ ¬ → ⊕ and Cyrillic.
-    public static void bs()
+    public static void InitModule()
     {
       Console.InputEncoding = System.Text.Encoding.UTF8;
       Console.OutputEncoding = System.Text.Encoding.UTF8;
     }
     
     // The runtime's end.
-    public static void bt()
+    public static void FinalizeModule()
     {
       Console.Out.Flush();
     }
   }
 }
 
-namespace PABCExtensions_implementation______
+namespace PABCExtensions_implementation
 {
-  public static class PABCExtensions_implementation______
+  public static class PABCExtensions_implementation
   {
     // The extensions module's start: this program needs nothing from it.
-    public static void bz()
+    public static void InitModule()
     {
     }
   }
 }
 
-namespace __RedirectIOMode_implementation______
+namespace __RedirectIOMode_implementation
 {
-  public static class __RedirectIOMode_implementation______
+  public static class __RedirectIOMode_implementation
   {
     // The redirected I/O module's start: this program needs nothing from it.
-    public static void cc()
+    public static void InitModule()
     {
     }
   }

@@ -136,27 +136,27 @@ namespace d
     
     public static int priority(char oper)
     {
-      int priority__ = default(int);
+      int result = 0;
       switch (oper)
       {
         case '!':
         case '¬':
           {
-            priority__ = 3;
+            result = 3;
             break;
           }
         case '&':
         case '*':
         case '∧':
           {
-            priority__ = 2;
+            result = 2;
             break;
           }
         case '|':
         case '+':
         case '∨':
           {
-            priority__ = 1;
+            result = 1;
             break;
           }
         case '>':
@@ -164,17 +164,17 @@ namespace d
         case '→':
         case '⊕':
           {
-            priority__ = 0;
+            result = 0;
             break;
           }
         case '(':
         case ')':
           {
-            priority__ = -1;
+            result = -1;
             break;
           }
       }
-      return priority__;
+      return result;
     }
     
     public static string polish(string Str)
@@ -491,13 +491,13 @@ namespace d
     
     public static int numofwars;
     
-    public static bool _ispas2c_var_inited;
+    public static bool moduleinited;
     
     public static void InitModule()
     {
-      if (_ispas2c_var_inited)
+      if (moduleinited)
         return;
-      _ispas2c_var_inited = true;
+      moduleinited = true;
       PABCSystem.PABCSystem.IsConsoleApplication = true;
       PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
       PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");

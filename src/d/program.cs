@@ -62,9 +62,9 @@ namespace d
     public static void VarsName(string Str, ref int num, ref PABCSystem.TypedSet Res, ref int Err)
     {
       int i;
-      PABCSystem.TypedSet curset = new PABCSystem.TypedSet(null, null);
+      PABCSystem.TypedSet curset;
       i = 1;
-      curset = new PABCSystem.TypedSet(PABCSystem.PABCSystem.ClipSetFunc(PABCSystem.PABCSystem.CreateSet(), '\0', '\uFFFF'));
+      curset = new PABCSystem.TypedSet(PABCSystem.PABCSystem.ClipSetFunc(PABCSystem.PABCSystem.CreateSet(), char.MinValue, char.MaxValue));
       bool laslet = false;
       int letnum = 0;
       int lg = 0;
@@ -73,9 +73,9 @@ namespace d
       {
         if (!(i <= Str.Length))
           break;
-        if (!PABCSystem.PABCSystem.@in(((string)(char.ToString(Str[(i - 1)]))), alf))
+        if (!PABCSystem.PABCSystem.@in(char.ToString(Str[(i - 1)]), alf))
         {
-          if (!(PABCSystem.PABCSystem.InSet((object)Str[(i - 1)], curset)))
+          if (!(PABCSystem.PABCSystem.InSet(Str[(i - 1)], curset)))
             letnum += 1;
           curset.AssignSetFrom((PABCSystem.PABCSystem.Union(curset, PABCSystem.PABCSystem.CreateSet(Str[(i - 1)]))));
           if (laslet)
@@ -112,9 +112,9 @@ namespace d
       {
         if (!(i <= str.Length))
           break;
-        if (!PABCSystem.PABCSystem.@in(((string)(char.ToString(str[(i - 1)]))), alf))
+        if (!PABCSystem.PABCSystem.@in(char.ToString(str[(i - 1)]), alf))
         {
-          if (!(temp.Contains((char)str[(i - 1)])))
+          if (!(temp.Contains(str[(i - 1)])))
           {
             temp[letnum] = str[(i - 1)];
             letnum += 1;
@@ -179,18 +179,16 @@ namespace d
     
     public static string polish(string Str)
     {
-      string polish__ = "";
-      Tuple<string, string, int, bool> tuple___ = Tuple.Create<string, string, int, bool>("", "", 1, true);
-      string c = tuple___.Item1;
-      string p = tuple___.Item2;
-      int i = tuple___.Item3;
-      bool inoper = tuple___.Item4;
+      string c = "";
+      string p = "";
+      int i = 1;
+      bool inoper = true;
       PABCSystem.PABCSystem.Insert("(", ref Str, 1);
       PABCSystem.PABCSystem.Insert(")", ref Str, (Str.Length + 1));
       bool elcheck = false;
       while (i <= Str.Length)
       {
-        if (!(PABCSystem.PABCSystem.@in(((string)(char.ToString(Str[(i - 1)]))), opers)))
+        if (!(PABCSystem.PABCSystem.@in(char.ToString(Str[(i - 1)]), opers)))
         {
           PABCSystem.PABCSystem.Append(ref p, char.ToString(Str[(i - 1)]));
         }
@@ -250,52 +248,46 @@ namespace d
         }
         i = (i + 1);
       }
-      polish__ = p;
-      return polish__;
+      return p;
     }
     
     public static bool[] binor(bool[] tt1, bool[] tt2, int num)
     {
-      bool tr = false;
       bool[] tres1 = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num))];
       for (int i = 0; i <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num)) - 1; i++)
-        tres1[i] = tt1[i] || tr || tt2[i];
+        tres1[i] = tt1[i] || tt2[i];
       return tres1;
     }
     
     public static bool[] binand(bool[] tt1, bool[] tt2, int num)
     {
-      bool tr = true;
       bool[] tres2 = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num))];
       for (int i = 0; i <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num)) - 1; i++)
-        tres2[i] = tt1[i] && tr && tt2[i];
+        tres2[i] = tt1[i] && tt2[i];
       return tres2;
     }
     
     public static bool[] binimp(bool[] tt1, bool[] tt2, int num)
     {
-      bool tr = false;
       bool[] tres3 = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num))];
       for (int i = 0; i <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num)) - 1; i++)
-        tres3[i] = !tt1[i] || tr || tt2[i];
+        tres3[i] = !tt1[i] || tt2[i];
       return tres3;
     }
     
     public static bool[] binXOR(bool[] tt1, bool[] tt2, int num)
     {
-      bool and1 = true;
       bool[] mtch = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num))];
       for (int i = 0; i <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num)) - 1; i++)
-        mtch[i] = ((!tt1[i] && and1 && tt2[i]) || ((tt1[i]) && (!tt2[i])));
+        mtch[i] = ((!tt1[i] && tt2[i]) || ((tt1[i]) && (!tt2[i])));
       return mtch;
     }
     
     public static bool[] binXNOR(bool[] tt1, bool[] tt2, int num)
     {
-      bool and1 = true;
       bool[] mtch = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num))];
       for (int i = 0; i <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, num)) - 1; i++)
-        mtch[i] = ((tt1[i] && and1 && tt2[i]) || ((!tt1[i]) && (!tt2[i])));
+        mtch[i] = ((tt1[i] && tt2[i]) || ((!tt1[i]) && (!tt2[i])));
       return mtch;
     }
     
@@ -309,7 +301,6 @@ namespace d
 
     public static string pcnf(bool[] tt, char[] names)
     {
-      string pcnf__ = "";
       string s = "";
       for (int i = 0; i <= tt.Length - 1; i++)
         if (!tt[i])
@@ -330,8 +321,7 @@ namespace d
           PABCSystem.PABCSystem.Append(ref s, ")∧");
         }
       PABCSystem.PABCSystem.Delete(ref s, s.Length, 1);
-      pcnf__ = s;
-      return pcnf__;
+      return s;
     }
     
     public static void Run()
@@ -342,7 +332,7 @@ namespace d
       pin(ref a);
       spacenormalise(ref a);
       numofwars = 0;
-      PABCSystem.TypedSet curwarss = new PABCSystem.TypedSet(PABCSystem.PABCSystem.ClipSetFunc(PABCSystem.PABCSystem.CreateSet(), '\0', '\uFFFF'));
+      PABCSystem.TypedSet curwarss = new PABCSystem.TypedSet(PABCSystem.PABCSystem.ClipSetFunc(PABCSystem.PABCSystem.CreateSet(), char.MinValue, char.MaxValue));
       int err = 0;
       VarsName(a, ref numofwars, ref curwarss, ref err);
       if ((numofwars == 0))
@@ -353,19 +343,17 @@ namespace d
         if ((err != 0))
           PABCSystem.PABCSystem.Println("Crringe");
         PABCSystem.PABCSystem.Assert(err == 0, "Ошибка компиляции - нелогичное выражение");
-        logvar[] vars = new logvar[numofwars];
+        lvar = new logvar[numofwars];
         for (int idx = 0; idx < numofwars; idx++)
-          vars[idx].Init();
-        lvar = vars;
+          lvar[idx].Init();
         for (int i = 0; i <= numofwars - 1; i++)
           lvar[i].tbl = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, numofwars))];
         absolutefalse = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, numofwars))];
         absolutetruth = new bool[PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, numofwars))];
         for (int i = 0; i <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, numofwars)) - 1; i++)
         {
-          Tuple<bool, bool> tuple___ = Tuple.Create<bool, bool>(true, false);
-          absolutetruth[i] = tuple___.Item1;
-          absolutefalse[i] = tuple___.Item2;
+          absolutetruth[i] = true;
+          absolutefalse[i] = false;
         }
         for (int i = numofwars - 1; i >= 0; i--)
           for (int j = 0; j <= PABCSystem.PABCSystem.Floor(PABCSystem.PABCSystem.Power(2d, numofwars)) - 1; j++)
@@ -383,7 +371,7 @@ namespace d
         Stack<bool[]> stk = new Stack<bool[]>();
         for (int i = 1; i <= h.Length; i++)
         {
-          if (PABCSystem.PABCSystem.@in(((string)(char.ToString(h[(i - 1)]))), opers))
+          if (PABCSystem.PABCSystem.@in(char.ToString(h[(i - 1)]), opers))
           {
             if ((h[(i - 1)] == '!' || (h[(i - 1)] == '¬')))
             {
